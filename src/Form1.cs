@@ -65,7 +65,7 @@ namespace EditLabels
 		String sizeString = "A";
 		String angle = "0";
 		bool found = false;
-		object highlighted = new System.Object();
+		object highlighted = "";
 
 		// Label colors
 		SolidBrush BlackBrush = new SolidBrush(System.Drawing.Color.Black);
@@ -952,15 +952,15 @@ namespace EditLabels
 			// Show/hide realtime preview
 			bool ShowPreview = menuItem18.Checked;
 
-			// Create a new buffer the first time
-			if (_backBuffer == null) _backBuffer = new Bitmap(panel1.Width, panel1.Height);
+			// Create a new buffer the first time and whenever the panel has a new size
+			if (_backBuffer == null || _backBuffer.Size != panel1.Size) _backBuffer = new Bitmap(panel1.Width, panel1.Height);
 
 			//create new temporary buffer for checking colour to highlight
 			//used in checking mouse down
-			if (_tempBuffer == null) _tempBuffer = new Bitmap(panel1.Width, panel1.Height);
+			if (_tempBuffer == null || _tempBuffer.Size != panel1.Size) _tempBuffer = new Bitmap(panel1.Width, panel1.Height);
 
 			// create a new bitmap for realtime preview purposes
-			if (_previewBuffer == null) _previewBuffer = new Bitmap(panel1.Width, panel1.Height);
+			if (_previewBuffer == null || _previewBuffer.Size != panel1.Size) _previewBuffer = new Bitmap(panel1.Width, panel1.Height);
 
 			// One physical unit is a millimetre in this example
 			e.PageUnit = GraphicsUnit.Millimeter;
@@ -1081,6 +1081,9 @@ namespace EditLabels
 					buffer.TranslateTransform(CenterX1, CenterY1);
 					// The angle field is a count of quarter turns. 1 gives 90 degrees.
 					buffer.RotateTransform(Convert.ToInt32(lineDetails[5])*90);
+					// The text's own offset goes into the transform too and the text is drawn at
+					// 0,0: libgdiplus (Mono) takes a DrawString point as pixels whatever PageUnit says.
+					buffer.TranslateTransform(CenterX1, CenterY1);
 					tempbuffer.TranslateTransform(CenterX1, CenterY1);
 					tempbuffer.RotateTransform(Convert.ToInt32(lineDetails[5])*90);
 					tempbuffer.FillRectangle(BlackBrush,CenterX1,CenterY1,textSize.Width,textSize.Height);
@@ -1088,18 +1091,19 @@ namespace EditLabels
 					{
 						previewbuffer.TranslateTransform(CenterX1, CenterY1);
 						previewbuffer.RotateTransform(Convert.ToInt32(lineDetails[5])*90);
-						previewbuffer.DrawString(lineDetails[3], drawFont, BlackBrush, CenterX1, CenterY1);
+						previewbuffer.TranslateTransform(CenterX1, CenterY1);
+						previewbuffer.DrawString(lineDetails[3], drawFont, BlackBrush, 0, 0);
 						previewbuffer.ResetTransform();
 					}
 
 					//checking highlight colour
 					if(addHighlight.Equals(line))
 					{
-						buffer.DrawString(lineDetails[3], drawFont,BlueBrush, CenterX1, CenterY1);
+						buffer.DrawString(lineDetails[3], drawFont,BlueBrush, 0, 0);
 					}
 					else
 					{
-						buffer.DrawString(lineDetails[3], drawFont,BlackBrush, CenterX1, CenterY1);	
+						buffer.DrawString(lineDetails[3], drawFont,BlackBrush, 0, 0);
 					}
 					
 					
@@ -1110,6 +1114,10 @@ namespace EditLabels
 				{
 					// draw the barcode string and get the barcode rectangle size
 					Font barcodeFont = new Font("Code 128" , 32);
+					// The type field picks the symbology: "Code 39", or Code 128 for any other.
+					Action<Graphics, string, bool, int, int, int, float, bool> drawBarcode = DrawCode128BBarcode;
+					if (lineDetails[4] == "Code 39")
+						drawBarcode = DrawCode39Barcode;
 					// Same half-translate, half-offset placement as labels, including the integer
 					// halving.
 					float CenterX1 = Convert.ToInt32(lineDetails[1]) / 2;
@@ -1133,10 +1141,9 @@ namespace EditLabels
 						previewbuffer.PageUnit = GraphicsUnit.Pixel;
 						barcodeSize = buffer.MeasureString(lineDetails[3], barcodeFont);
 						
-						// Barcode items are always drawn with DrawCode128BBarcode here, whatever
-						// the type field holds. Drawing is done in pixel units, so the millimetre
-						// position is scaled to pixels with DpiX.
-						DrawCode128BBarcode(previewbuffer, lineDetails[3], true, Convert.ToInt32(barcodeSize.Width), Convert.ToInt32(barcodeSize.Height), Convert.ToInt32((buffer.DpiX/2.54)*CenterY1/(5.5)), Convert.ToSingle((buffer.DpiX/2.54)*CenterX1/(5.5)), false);
+						// Drawing is done in pixel units, so the millimetre position is scaled to
+						// pixels with DpiX.
+						drawBarcode(previewbuffer, lineDetails[3], true, Convert.ToInt32(barcodeSize.Width), Convert.ToInt32(barcodeSize.Height), Convert.ToInt32((buffer.DpiX/2.54)*CenterY1/(5.5)), Convert.ToSingle((buffer.DpiX/2.54)*CenterX1/(5.5)), false);
 
 						previewbuffer.PageUnit = GraphicsUnit.Millimeter;
 						previewbuffer.ResetTransform();
@@ -1150,11 +1157,11 @@ namespace EditLabels
 					//check highlight colour
 					if(addHighlight.Equals(line))
 					{
-						DrawCode128BBarcode(buffer, lineDetails[3], true, Convert.ToInt32(barcodeSize.Width), Convert.ToInt32(barcodeSize.Height), Convert.ToInt32((buffer.DpiX/2.54)*CenterY1/(5.5)), Convert.ToSingle((buffer.DpiX/2.54)*CenterX1/(5.5)), true);
+						drawBarcode(buffer, lineDetails[3], true, Convert.ToInt32(barcodeSize.Width), Convert.ToInt32(barcodeSize.Height), Convert.ToInt32((buffer.DpiX/2.54)*CenterY1/(5.5)), Convert.ToSingle((buffer.DpiX/2.54)*CenterX1/(5.5)), true);
 					}
 					else
 					{
-						DrawCode128BBarcode(buffer, lineDetails[3], true, Convert.ToInt32(barcodeSize.Width), Convert.ToInt32(barcodeSize.Height), Convert.ToInt32((buffer.DpiX/2.54)*CenterY1/(5.5)), Convert.ToSingle((buffer.DpiX/2.54)*CenterX1/(5.5)), false);
+						drawBarcode(buffer, lineDetails[3], true, Convert.ToInt32(barcodeSize.Width), Convert.ToInt32(barcodeSize.Height), Convert.ToInt32((buffer.DpiX/2.54)*CenterY1/(5.5)), Convert.ToSingle((buffer.DpiX/2.54)*CenterX1/(5.5)), false);
 					}
 					
 					
@@ -1170,9 +1177,11 @@ namespace EditLabels
 					// The image file is reopened from its stored path on every paint. A missing
 					// file throws out of the paint.
 					Bitmap image1 = new Bitmap(lineDetails[3]);
-					buffer.DrawImage(image1, Convert.ToInt32(lineDetails[1]), Convert.ToInt32(lineDetails[2]));
+					// Drawn at its physical size in millimetres: its pixels over its resolution.
+					RectangleF imageArea = new RectangleF(new PointF(Convert.ToInt32(lineDetails[1]), Convert.ToInt32(lineDetails[2])), SizeInMillimetres(image1));
+					buffer.DrawImage(image1, imageArea);
 					if(ShowPreview == true)
-						previewbuffer.DrawImage(image1, Convert.ToInt32(lineDetails[1]), Convert.ToInt32(lineDetails[2]));
+						previewbuffer.DrawImage(image1, imageArea);
 
 					//add temporary behind pic for holding purpose
 					int tempwidth, tempheight;
@@ -1211,8 +1220,8 @@ namespace EditLabels
 			buffer.Dispose();
 			tempbuffer.Dispose();
 			
-			// Draws the buffer to the panel
-			e.DrawImageUnscaled(_backBuffer, 0, 0);
+			// Draws the buffer to the panel or page at its physical size in millimetres
+			e.DrawImage(_backBuffer, new RectangleF(new PointF(0, 0), SizeInMillimetres(_backBuffer)));
 			// Also set as the panel background, so the panel shows the last render between paints.
 			panel1.BackgroundImage = _backBuffer;
 			
@@ -1221,6 +1230,17 @@ namespace EditLabels
 				pictureBox2.Image = _previewBuffer;
 				previewbuffer.Dispose();
 			}
+		}
+
+		/// <summary>
+		/// An image's physical size in millimetres: its pixels over its resolution. An image that
+		/// gives no resolution (Mono's in-memory bitmaps and some files) is taken at DPIsetting.
+		/// </summary>
+		private SizeF SizeInMillimetres(Image image)
+		{
+			float dpiX = (image.HorizontalResolution > 0) ? image.HorizontalResolution : DPIsetting;
+			float dpiY = (image.VerticalResolution > 0) ? image.VerticalResolution : DPIsetting;
+			return new SizeF(image.Width * 25.4F / dpiX, image.Height * 25.4F / dpiY);
 		}
 
 		/// <summary>
@@ -1539,8 +1559,7 @@ namespace EditLabels
 			// LoadConfig sets pathToConfig, which LoadLabelFormat needs, so this order must stay.
 			LoadConfig();
 			LoadLabelFormat();
-			// Fills the Code 39 table after loading; the editor paint draws barcodes with Code 128
-			// only.
+			// Fills the Code 39 table that DrawGrid needs for "Code 39" barcode items.
 			MD_BC39();
 		}
 
@@ -1898,6 +1917,8 @@ namespace EditLabels
 						{
 							highlighted = "Image," + xclicked + "," + yclicked + "," + labelString;
 						}
+						else
+							itemToAdd = 15; // empty text or data: nothing is placed
 
 						if(itemToAdd < 4)
 						{
@@ -2132,15 +2153,14 @@ namespace EditLabels
 		/// <summary>
 		/// True when the hit-test silhouette has an opaque black pixel at the click or at nearby
 		/// probes up to 25 pixels away. For an opaque black pixel from GetPixel, Color.Name is
-		/// "ff000000". Coordinates outside the bitmap make GetPixel throw.
+		/// "ff000000". A click outside the bitmap makes GetPixel throw.
 		/// </summary>
 		private bool colorIsNotWhite(int X, int Y)
 		{
 			//retrieve the colour at the clicked point
 			System.Drawing.Color checkcolor = _tempBuffer.GetPixel(X,Y);
 
-			// The scan window runs 25 pixels each side of the click. Only its low edges are
-			// clamped to 0.
+			// The scan window runs 25 pixels each side of the click, clamped to the bitmap.
 			int X2 = X + 25;
 			int Y2 = Y + 25;
 			X = X - 25;
@@ -2150,22 +2170,25 @@ namespace EditLabels
 				X = 0;
 			if(Y < 0)
 				Y = 0;
+			if(X2 > _tempBuffer.Width)
+				X2 = _tempBuffer.Width;
+			if(Y2 > _tempBuffer.Height)
+				Y2 = _tempBuffer.Height;
+			int rowStart = X;
 
 			// scan the rows around the clicked point
 			while(checkcolor.Name != ("ff000000") && Y < Y2)
 			{
-				// Row probes start from the window's left edge.
+				// Row probes start from the window's left edge and run until a black pixel.
 				checkcolor = _tempBuffer.GetPixel(X, Y);
 
-				while(checkcolor.Name == ("ff000000") && X < X2)
+				while(checkcolor.Name != ("ff000000") && X < X2)
 				{
 					checkcolor = _tempBuffer.GetPixel(X, Y);
 					X = X + 1;
 				}
 
-				X = X2 - 50;
-				if(X < 0)
-					X = 0;
+				X = rowStart;
 				Y = Y + 1;
 			}
 

@@ -1,0 +1,82 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EditLabels.Tests
+{
+	/// <summary>Add Rectangle, Add Label and Add Barcode, and editing what they place.</summary>
+	public class AddItemTests
+	{
+		[Fact]
+		public void AddRectanglePlacesItAtTheClickInMillimetresAndADoubleClickEditsIt()
+		{
+			Form1 form = Ui.Start();
+			Ui.Answer<AddRect>(d =>
+			{
+				Ui.Find<NumericUpDown>(d, "numericUpDown1").Value = 30;
+				Ui.Find<NumericUpDown>(d, "numericUpDown2").Value = 5;
+				Ui.Ok(d);
+			});
+			Ui.Toolbar(form, "Add Rectangle");
+			// 189 pixels at 96 dpi is 50 mm.
+			Ui.Click(form, 189, Ui.Px(form, 40));
+			Ui.Field<Panel>(form, "panel1").Refresh();
+			Assert.Equal(new object[] { "Rectangle,50,40,30,5" }, Ui.Items(form));
+			Assert.True(Ui.Dark(Ui.BackBuffer(form).GetPixel(Ui.Px(form, 65), Ui.Px(form, 42))));
+
+			decimal shownWidth = 0, shownHeight = 0;
+			Ui.Answer<AddRect>(d =>
+			{
+				shownWidth = Ui.Find<NumericUpDown>(d, "numericUpDown1").Value;
+				shownHeight = Ui.Find<NumericUpDown>(d, "numericUpDown2").Value;
+				Ui.Find<NumericUpDown>(d, "numericUpDown1").Value = 12;
+				Ui.Ok(d);
+			});
+			Ui.DoubleClick(form, Ui.Px(form, 55), Ui.Px(form, 42));
+			form.Close();
+
+			Assert.Equal(30, shownWidth);
+			Assert.Equal(5, shownHeight);
+			Assert.Equal(new object[] { "Rectangle,50,40,12,5" }, Ui.Items(form));
+			Assert.Empty(Ui.Unexpected);
+		}
+
+		[Fact]
+		public void AddLabelDrawsTheTextAtTheClickSkipsEmptyTextAndADoubleClickEditsIt()
+		{
+			Form1 form = Ui.Start();
+			Ui.Answer<Add>(d =>
+			{
+				Ui.Find<TextBox>(d, "textBox1").Text = "Hello";
+				Ui.Find<NumericUpDown>(d, "numericUpDown1").Value = 20;
+				Ui.Find<ComboBox>(d, "comboBox1").SelectedIndex = 0;
+				Ui.Ok(d);
+			});
+			Ui.Toolbar(form, "Add Label");
+			Ui.Click(form, Ui.Px(form, 50), Ui.Px(form, 40));
+			Ui.Field<Panel>(form, "panel1").Refresh();
+			Assert.Equal(new object[] { "Label,50,40,Hello,20,0" }, Ui.Items(form));
+			Assert.True(Ui.DarkPixels(Ui.BackBuffer(form), new Rectangle(Ui.Px(form, 50), Ui.Px(form, 40), Ui.Px(form, 20), Ui.Px(form, 8))) > 20);
+
+			Ui.Answer<Add>(d => { Ui.Find<TextBox>(d, "textBox1").Text = " "; Ui.Ok(d); });
+			Ui.Toolbar(form, "Add Label");
+			Ui.Click(form, Ui.Px(form, 100), Ui.Px(form, 150));
+			Assert.Single(Ui.Items(form));
+
+			string shown = null;
+			Ui.Answer<Add>(d =>
+			{
+				shown = d.Controls["textBox1"].Text + "," + Ui.Find<NumericUpDown>(d, "numericUpDown1").Value + "," + Ui.Find<ComboBox>(d, "comboBox1").Text;
+				Ui.Find<TextBox>(d, "textBox1").Text = "World";
+				Ui.Find<ComboBox>(d, "comboBox1").SelectedIndex = 3;
+				Ui.Ok(d);
+			});
+			Ui.DoubleClick(form, Ui.Px(form, 50) + 4, Ui.Px(form, 40) + 2);
+			form.Close();
+
+			Assert.Equal("Hello,20,0", shown);
+			Assert.Equal(new object[] { "Label,50,40,World,20,3" }, Ui.Items(form));
+			Assert.Empty(Ui.Unexpected);
+		}
+	}
+}

@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace EditLabels.Tests
+{
+	/// <summary>Selecting, moving, deleting and saving items, and where a click finds them.</summary>
+	public class EditTests
+	{
+		[Fact]
+		public void AClickSelectsAnItemAndDraggingMovesItToThePointer()
+		{
+			Form1 form = Ui.Start("Rectangle,50,50,30,5");
+			Ui.Click(form, Ui.Px(form, 60), Ui.Px(form, 52));
+			Assert.Equal("Rectangle,50,50,30,5", Ui.Field(form, "highlighted"));
+
+			Ui.Drag(form, Ui.Px(form, 120), Ui.Px(form, 150));
+			form.Close();
+			Assert.Equal(new object[] { "Rectangle,120,150,30,5" }, Ui.Items(form));
+		}
+
+		[Fact]
+		public void DeleteRemovesTheSelectedItem()
+		{
+			Form1 form = Ui.Start("Rectangle,50,50,30,5", "Rectangle,50,100,30,5");
+			Ui.Click(form, Ui.Px(form, 60), Ui.Px(form, 102));
+			Ui.Key(form, Keys.Delete);
+			form.Close();
+			Assert.Equal(new object[] { "Rectangle,50,50,30,5" }, Ui.Items(form));
+		}
+
+		[Fact]
+		public void SaveWritesTheItemsInOrderAndTheNextStartLoadsThem()
+		{
+			string[] items = { "Rectangle,10,10,30,5", "Label,53,40,Hello,12,0", "Barcode,106,66,ABC123,Code 39,0" };
+			Form1 form = Ui.Start(items);
+			// A drag with nothing selected changes nothing.
+			Ui.Drag(form, Ui.Px(form, 100), Ui.Px(form, 100));
+			File.Delete(Path.Combine(Ui.Folder, "label.txt"));
+			Ui.Toolbar(form, "Save");
+			form.Close();
+			Assert.Equal(items, File.ReadAllLines(Path.Combine(Ui.Folder, "label.txt")));
+
+			form = Ui.Open();
+			form.Close();
+			Assert.Equal(items, Ui.Items(form));
+		}
+
+		[Fact]
+		public void AClickNearTheEdgePlacesAndAClickBesideAnItemSelectsIt()
+		{
+			Form1 form = Ui.Start("Rectangle,50,50,30,5", "Rectangle,50,100,30,5");
+			Panel panel = Ui.Field<Panel>(form, "panel1");
+			Ui.Answer<AddRect>(Ui.Ok);
+			Ui.Toolbar(form, "Add Rectangle");
+			Ui.Click(form, panel.Width - 5, panel.Height - 5);
+			int dpi = Ui.Field<int>(form, "DPIsetting");
+			string corner = Convert.ToInt32((panel.Width - 5) * 25.4 / dpi) + "," + Convert.ToInt32((panel.Height - 5) * 25.4 / dpi);
+			Assert.Equal("Rectangle," + corner + ",20,10", Ui.Items(form)[2]);
+
+			// Five pixels left of the first item, then five above the second.
+			Ui.Click(form, Ui.Px(form, 50) - 5, Ui.Px(form, 52));
+			Assert.Equal("Rectangle,50,50,30,5", Ui.Field(form, "highlighted"));
+			Ui.Click(form, Ui.Px(form, 60), Ui.Px(form, 100) - 5);
+			form.Close();
+			Assert.Equal("Rectangle,50,100,30,5", Ui.Field(form, "highlighted"));
+			Assert.Empty(Ui.Unexpected);
+		}
+	}
+}
