@@ -120,7 +120,7 @@ namespace EditLabels.Tests
 			timer.Tick += delegate
 			{
 				foreach (Form open in Application.OpenForms)
-					if (open is T && open.Visible)
+					if (open is T && open.Modal)
 					{
 						timer.Dispose();
 						answer((T)open);
