@@ -1139,6 +1139,9 @@ namespace EditLabels
 						previewbuffer.TranslateTransform(CenterX1, CenterY1);				
 						previewbuffer.RotateTransform(Convert.ToInt32(lineDetails[5])*90);
 						previewbuffer.PageUnit = GraphicsUnit.Pixel;
+						// Touching the transform makes libgdiplus (Mono) draw the first bar in the
+						// new unit too, not at the millimetre-scaled offset.
+						previewbuffer.TranslateTransform(0, 0);
 						barcodeSize = buffer.MeasureString(lineDetails[3], barcodeFont);
 						
 						// Drawing is done in pixel units, so the millimetre position is scaled to
@@ -1151,6 +1154,7 @@ namespace EditLabels
 
 					//for normal display
 					buffer.PageUnit = GraphicsUnit.Pixel;
+					buffer.TranslateTransform(0, 0);
 
 					barcodeSize = buffer.MeasureString(lineDetails[3], barcodeFont); 
 

@@ -26,7 +26,11 @@ namespace EditLabels.Tests
 			form.Close();
 
 			Assert.Equal(new object[] { "Barcode,20,30,ABC123," + type + ",0" }, Ui.Items(form));
-			Assert.Equal(bars, MostBars(Ui.BackBuffer(form)));
+			Bitmap drawn = Ui.BackBuffer(form);
+			int row;
+			Assert.Equal(bars, MostBars(drawn, out row));
+			// The bars and the text under them, and no stray bar below.
+			Assert.Equal(0, Ui.DarkPixels(drawn, new Rectangle(0, row + 80, drawn.Width, drawn.Height - row - 80)));
 			Assert.Empty(Ui.Unexpected);
 		}
 
@@ -98,10 +102,14 @@ namespace EditLabels.Tests
 			}
 		}
 
-		/// <summary>The most dark runs along any one row: the bar count of a barcode.</summary>
-		static int MostBars(Bitmap image)
+		/// <summary>
+		/// The most dark runs along any one row, the bar count of a barcode, and the first row
+		/// that has them.
+		/// </summary>
+		static int MostBars(Bitmap image, out int row)
 		{
 			int most = 0;
+			row = 0;
 			for (int y = 0; y < image.Height; y++)
 			{
 				int bars = 0;
@@ -109,7 +117,10 @@ namespace EditLabels.Tests
 					if (Ui.Dark(image.GetPixel(x, y)) && !Ui.Dark(image.GetPixel(x - 1, y)))
 						bars++;
 				if (bars > most)
+				{
 					most = bars;
+					row = y;
+				}
 			}
 			return most;
 		}
