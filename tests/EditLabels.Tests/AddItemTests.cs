@@ -1,10 +1,12 @@
+using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
 namespace EditLabels.Tests
 {
-	/// <summary>Add Rectangle, Add Label and Add Barcode, and editing what they place.</summary>
+	/// <summary>Add Rectangle, Add Label and Add Picture, and editing what they place.</summary>
 	public class AddItemTests
 	{
 		[Fact]
@@ -76,6 +78,30 @@ namespace EditLabels.Tests
 
 			Assert.Equal("Hello,20,0", shown);
 			Assert.Equal(new object[] { "Label,50,40,World,20,3" }, Ui.Items(form));
+			Assert.Empty(Ui.Unexpected);
+		}
+
+		[Fact]
+		public void AddPicturePlacesItAtTheClickAtItsPhysicalSize()
+		{
+			// 96 x 48 pixels at 192 dpi: 12.7 x 6.35 mm.
+			string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "picture192.png");
+			Form1 form = Ui.Start();
+			Ui.Answer<Form>(d =>
+			{
+				Ui.Find<ComboBox>(d, c => c.Text == "").Text = path;
+				Ui.Find<Button>(d, b => b.Text == "Open").PerformClick();
+			});
+			Ui.Toolbar(form, "Add Picture");
+			Ui.Click(form, Ui.Px(form, 20), Ui.Px(form, 60));
+			form.Close();
+
+			Assert.Equal(new object[] { "Image,20,60," + path }, Ui.Items(form));
+			Bitmap drawn = Ui.BackBuffer(form);
+			Rectangle picture = new Rectangle(Ui.Px(form, 20), Ui.Px(form, 60), Ui.Px(form, 12.7), Ui.Px(form, 6.35));
+			Assert.Equal(picture.Width * picture.Height, Ui.DarkPixels(drawn, picture), 2.0 * (picture.Width + picture.Height));
+			Assert.Equal(0, Ui.DarkPixels(drawn, new Rectangle(picture.Right + 2, picture.Top, 20, picture.Height)));
+			Assert.Equal(0, Ui.DarkPixels(drawn, new Rectangle(picture.Left, picture.Bottom + 2, picture.Width, 20)));
 			Assert.Empty(Ui.Unexpected);
 		}
 	}

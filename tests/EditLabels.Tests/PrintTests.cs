@@ -9,7 +9,7 @@ using Xunit;
 
 namespace EditLabels.Tests
 {
-	/// <summary>Printing, print preview, and drawing at physical size.</summary>
+	/// <summary>Printing and print preview.</summary>
 	public class PrintTests
 	{
 		[Fact]
@@ -64,19 +64,6 @@ namespace EditLabels.Tests
 			Assert.Equal(1, pages);
 			Assert.True(grid);
 			Assert.Empty(Ui.Unexpected);
-		}
-
-		[Fact]
-		public void APictureIsDrawnAtItsPhysicalSize()
-		{
-			string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "picture192.png");
-			Form1 form = Ui.Start("Image,20,60," + path);
-			form.Close();
-			// 96 x 48 pixels at 192 dpi are 12.7 x 6.35 mm.
-			Rectangle drawn = new Rectangle(Ui.Px(form, 20), Ui.Px(form, 60), Ui.Px(form, 12.7), Ui.Px(form, 6.35));
-			Assert.Equal(drawn.Width * drawn.Height, Ui.DarkPixels(Ui.BackBuffer(form), drawn), 2.0 * (drawn.Width + drawn.Height));
-			Assert.Equal(0, Ui.DarkPixels(Ui.BackBuffer(form), new Rectangle(drawn.Right + 2, drawn.Top, 20, drawn.Height)));
-			Assert.Equal(0, Ui.DarkPixels(Ui.BackBuffer(form), new Rectangle(drawn.Left, drawn.Bottom + 2, drawn.Width, 20)));
 		}
 	}
 }
