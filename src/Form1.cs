@@ -1068,30 +1068,29 @@ namespace EditLabels
 					// set the font
 					Font drawFont = new Font("Arial", Convert.ToInt32(lineDetails[4]));
 
-					//find the rectangle size
+					//find the rectangle size, measured in pixels, as libgdiplus (Mono) returns
+					// pixels whatever PageUnit says, and turned into millimetres
+					buffer.PageUnit = GraphicsUnit.Pixel;
 					SizeF textSize = buffer.MeasureString(lineDetails[3], drawFont);
+					buffer.PageUnit = GraphicsUnit.Millimeter;
 
-					//find center
-					float CenterX1 = Convert.ToInt32(lineDetails[1]) / 2;
-					// Integer division happens before the conversion to float. Translating by half
-					// and then drawing at the same half puts the item at the stored position: x =
-					// 51 gives 25 + 25 = 50 mm.
-					float CenterY1 = Convert.ToInt32(lineDetails[2]) / 2;
+					// The item's point, in millimetres
+					float CenterX1 = Convert.ToInt32(lineDetails[1]);
+					float CenterY1 = Convert.ToInt32(lineDetails[2]);
 
+					// The whole offset goes into the transform and the text is drawn at 0,0, turned
+					// about its point: libgdiplus (Mono) takes a DrawString point as pixels whatever
+					// PageUnit says.
 					buffer.TranslateTransform(CenterX1, CenterY1);
 					// The angle field is a count of quarter turns. 1 gives 90 degrees.
 					buffer.RotateTransform(Convert.ToInt32(lineDetails[5])*90);
-					// The text's own offset goes into the transform too and the text is drawn at
-					// 0,0: libgdiplus (Mono) takes a DrawString point as pixels whatever PageUnit says.
-					buffer.TranslateTransform(CenterX1, CenterY1);
 					tempbuffer.TranslateTransform(CenterX1, CenterY1);
 					tempbuffer.RotateTransform(Convert.ToInt32(lineDetails[5])*90);
-					tempbuffer.FillRectangle(BlackBrush,CenterX1,CenterY1,textSize.Width,textSize.Height);
+					tempbuffer.FillRectangle(BlackBrush, 0, 0, textSize.Width*25.4F/buffer.DpiX, textSize.Height*25.4F/buffer.DpiY);
 					if(ShowPreview == true)
 					{
 						previewbuffer.TranslateTransform(CenterX1, CenterY1);
 						previewbuffer.RotateTransform(Convert.ToInt32(lineDetails[5])*90);
-						previewbuffer.TranslateTransform(CenterX1, CenterY1);
 						previewbuffer.DrawString(lineDetails[3], drawFont, BlackBrush, 0, 0);
 						previewbuffer.ResetTransform();
 					}
@@ -1118,54 +1117,46 @@ namespace EditLabels
 					Action<Graphics, string, bool, int, int, int, float, bool> drawBarcode = DrawCode128BBarcode;
 					if (lineDetails[4] == "Code 39")
 						drawBarcode = DrawCode39Barcode;
-					// Same half-translate, half-offset placement as labels, including the integer
-					// halving.
-					float CenterX1 = Convert.ToInt32(lineDetails[1]) / 2;
-					float CenterY1 = Convert.ToInt32(lineDetails[2]) / 2;
-					buffer.TranslateTransform(CenterX1, CenterY1);
+					// Drawing is done in pixel units, so the item's point in millimetres is scaled
+					// to pixels with DpiX and DpiY. The whole offset goes into the transform, the
+					// barcode is drawn at 0,0 and turned about its point. Touching the transform
+					// after the unit changes also makes libgdiplus (Mono) draw the first bar in the
+					// new unit, not at the millimetre-scaled offset.
+					float CenterX1 = Convert.ToInt32(lineDetails[1]);
+					float CenterY1 = Convert.ToInt32(lineDetails[2]);
+					buffer.PageUnit = GraphicsUnit.Pixel;
+					buffer.TranslateTransform(CenterX1*buffer.DpiX/25.4F, CenterY1*buffer.DpiY/25.4F);
 					buffer.RotateTransform(Convert.ToInt32(lineDetails[5])*90);
 
-					// get the barcode rectangle size
+					// get the barcode rectangle size, in pixels
 					SizeF barcodeSize = buffer.MeasureString(lineDetails[3], barcodeFont); 
 
 
-					//for holding purpose
+					//for holding purpose, in millimetres
 					tempbuffer.TranslateTransform(CenterX1, CenterY1);
 					tempbuffer.RotateTransform(Convert.ToInt32(lineDetails[5])*90); 
-					tempbuffer.FillRectangle(BlackBrush, CenterX1, CenterY1, barcodeSize.Width, barcodeSize.Height);
+					tempbuffer.FillRectangle(BlackBrush, 0, 0, barcodeSize.Width*25.4F/buffer.DpiX, barcodeSize.Height*25.4F/buffer.DpiY);
 
 					if(ShowPreview == true)
 					{
-						previewbuffer.TranslateTransform(CenterX1, CenterY1);				
-						previewbuffer.RotateTransform(Convert.ToInt32(lineDetails[5])*90);
 						previewbuffer.PageUnit = GraphicsUnit.Pixel;
-						// Touching the transform makes libgdiplus (Mono) draw the first bar in the
-						// new unit too, not at the millimetre-scaled offset.
-						previewbuffer.TranslateTransform(0, 0);
-						barcodeSize = buffer.MeasureString(lineDetails[3], barcodeFont);
+						previewbuffer.TranslateTransform(CenterX1*buffer.DpiX/25.4F, CenterY1*buffer.DpiY/25.4F);
+						previewbuffer.RotateTransform(Convert.ToInt32(lineDetails[5])*90);
 						
-						// Drawing is done in pixel units, so the millimetre position is scaled to
-						// pixels with DpiX.
-						drawBarcode(previewbuffer, lineDetails[3], true, Convert.ToInt32(barcodeSize.Width), Convert.ToInt32(barcodeSize.Height), Convert.ToInt32((buffer.DpiX/2.54)*CenterY1/(5.5)), Convert.ToSingle((buffer.DpiX/2.54)*CenterX1/(5.5)), false);
+						drawBarcode(previewbuffer, lineDetails[3], true, Convert.ToInt32(barcodeSize.Width), Convert.ToInt32(barcodeSize.Height), 0, 0, false);
 
 						previewbuffer.PageUnit = GraphicsUnit.Millimeter;
 						previewbuffer.ResetTransform();
 					}
 
-					//for normal display
-					buffer.PageUnit = GraphicsUnit.Pixel;
-					buffer.TranslateTransform(0, 0);
-
-					barcodeSize = buffer.MeasureString(lineDetails[3], barcodeFont); 
-
 					//check highlight colour
 					if(addHighlight.Equals(line))
 					{
-						drawBarcode(buffer, lineDetails[3], true, Convert.ToInt32(barcodeSize.Width), Convert.ToInt32(barcodeSize.Height), Convert.ToInt32((buffer.DpiX/2.54)*CenterY1/(5.5)), Convert.ToSingle((buffer.DpiX/2.54)*CenterX1/(5.5)), true);
+						drawBarcode(buffer, lineDetails[3], true, Convert.ToInt32(barcodeSize.Width), Convert.ToInt32(barcodeSize.Height), 0, 0, true);
 					}
 					else
 					{
-						drawBarcode(buffer, lineDetails[3], true, Convert.ToInt32(barcodeSize.Width), Convert.ToInt32(barcodeSize.Height), Convert.ToInt32((buffer.DpiX/2.54)*CenterY1/(5.5)), Convert.ToSingle((buffer.DpiX/2.54)*CenterX1/(5.5)), false);
+						drawBarcode(buffer, lineDetails[3], true, Convert.ToInt32(barcodeSize.Width), Convert.ToInt32(barcodeSize.Height), 0, 0, false);
 					}
 					
 					
@@ -1721,8 +1712,13 @@ namespace EditLabels
 
 					// The edited item moves to the end of the list, so it is drawn last, on top of
 					// the others.
-					labelItems.Remove(addHighlight); //removes highlighted
-					labelItems.Add(highlighted); //replaces with new addition
+					// Only when a box held the click; otherwise addHighlight matches nothing and
+					// the last selected item would be added again.
+					if(countAdd == false)
+					{
+						labelItems.Remove(addHighlight); //removes highlighted
+						labelItems.Add(highlighted); //replaces with new addition
+					}
 				}
 				else
 				{
@@ -1917,12 +1913,12 @@ namespace EditLabels
 						{
 							highlighted = "Barcode," + xclicked + "," + yclicked + "," + labelString + "," + sizeString + "," + angle;
 						}
-						else if (itemToAdd == 3)
+						else if (itemToAdd == 3 && labelString.Trim().Length > 0)
 						{
 							highlighted = "Image," + xclicked + "," + yclicked + "," + labelString;
 						}
 						else
-							itemToAdd = 15; // empty text or data: nothing is placed
+							itemToAdd = 15; // empty text, data or picture path: nothing is placed
 
 						if(itemToAdd < 4)
 						{

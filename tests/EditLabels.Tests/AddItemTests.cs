@@ -82,11 +82,17 @@ namespace EditLabels.Tests
 		}
 
 		[Fact]
-		public void AddPicturePlacesItAtTheClickAtItsPhysicalSize()
+		public void AddPicturePlacesItAtTheClickAtItsPhysicalSizeAndACancelPlacesNothing()
 		{
 			// 96 x 48 pixels at 192 dpi: 12.7 x 6.35 mm.
 			string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "picture192.png");
 			Form1 form = Ui.Start();
+			Ui.Answer<Form>(d => Ui.Find<Button>(d, b => b.Text == "Cancel").PerformClick());
+			Ui.Toolbar(form, "Add Picture");
+			Ui.Click(form, Ui.Px(form, 20), Ui.Px(form, 60));
+			Ui.Field<Panel>(form, "panel1").Refresh();
+			Assert.Empty(Ui.Items(form));
+
 			Ui.Answer<Form>(d =>
 			{
 				Ui.Find<ComboBox>(d, c => c.Text == "").Text = path;

@@ -21,14 +21,18 @@ namespace EditLabels.Tests
 				Ui.Ok(d);
 			});
 			Ui.Toolbar(form, "Add Barcode");
-			Ui.Click(form, Ui.Px(form, 20), Ui.Px(form, 30));
+			Ui.Click(form, Ui.Px(form, 150), Ui.Px(form, 100));
 			Ui.Field<Panel>(form, "panel1").Refresh();
 			form.Close();
 
-			Assert.Equal(new object[] { "Barcode,20,30,ABC123," + type + ",0" }, Ui.Items(form));
+			Assert.Equal(new object[] { "Barcode,150,100,ABC123," + type + ",0" }, Ui.Items(form));
 			Bitmap drawn = Ui.BackBuffer(form);
-			int row;
-			Assert.Equal(bars, MostBars(drawn, out row));
+			// It starts within a millimetre of the click.
+			Assert.Equal(0, Ui.DarkPixels(drawn, new Rectangle(0, 0, Ui.Px(form, 149), drawn.Height)));
+			Assert.Equal(0, Ui.DarkPixels(drawn, new Rectangle(0, 0, drawn.Width, Ui.Px(form, 99))));
+			Assert.True(Ui.DarkPixels(drawn, new Rectangle(Ui.Px(form, 149), Ui.Px(form, 99), Ui.Px(form, 2), Ui.Px(form, 2))) > 0);
+			int row = Ui.Px(form, 100) + 10;
+			Assert.Equal(bars, Bars(drawn, row));
 			// The bars and the text under them, and no stray bar below.
 			Assert.Equal(0, Ui.DarkPixels(drawn, new Rectangle(0, row + 80, drawn.Width, drawn.Height - row - 80)));
 			Assert.Empty(Ui.Unexpected);
@@ -102,27 +106,14 @@ namespace EditLabels.Tests
 			}
 		}
 
-		/// <summary>
-		/// The most dark runs along any one row, the bar count of a barcode, and the first row
-		/// that has them.
-		/// </summary>
-		static int MostBars(Bitmap image, out int row)
+		/// <summary>The dark runs along one row: the bar count of a barcode.</summary>
+		static int Bars(Bitmap image, int y)
 		{
-			int most = 0;
-			row = 0;
-			for (int y = 0; y < image.Height; y++)
-			{
-				int bars = 0;
-				for (int x = 1; x < image.Width; x++)
-					if (Ui.Dark(image.GetPixel(x, y)) && !Ui.Dark(image.GetPixel(x - 1, y)))
-						bars++;
-				if (bars > most)
-				{
-					most = bars;
-					row = y;
-				}
-			}
-			return most;
+			int bars = 0;
+			for (int x = 1; x < image.Width; x++)
+				if (Ui.Dark(image.GetPixel(x, y)) && !Ui.Dark(image.GetPixel(x - 1, y)))
+					bars++;
+			return bars;
 		}
 	}
 }

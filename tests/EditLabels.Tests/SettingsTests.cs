@@ -1,12 +1,14 @@
+using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
 namespace EditLabels.Tests
 {
-	/// <summary>Printer, page and view settings, config.xml, and the about box.</summary>
+	/// <summary>Printer, page and view settings, config.xml, help, the about box and exit.</summary>
 	public class SettingsTests
 	{
 		static string Config()
@@ -97,6 +99,34 @@ namespace EditLabels.Tests
 			Ui.Menu(form, "menuItem7");
 			form.Close();
 			Assert.Equal("About Label Editor: Label Editing Software\nCopyright 2004\nSample Labelworks Co", text);
+		}
+
+		[Fact]
+		public void HelpContentsOpensLabelChmFromTheProgramsFolder()
+		{
+			string viewer = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "helpviewer.sh");
+			string opened = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "helpviewer.txt");
+			File.Delete(opened);
+			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+			Form1 form = Ui.Start();
+			Ui.Menu(form, "menuItem6");
+			form.Close();
+			for (int wait = 0; wait < 50 && !File.Exists(opened); wait++)
+				Thread.Sleep(100);
+
+			// The program's folder is the test host's here; the build puts Label.chm beside EditLabels.exe.
+			Assert.Equal(Path.Combine(Application.StartupPath, "Label.chm"), File.ReadAllText(opened));
+			Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Label.chm")));
+			Assert.Empty(Ui.Unexpected);
+		}
+
+		[Fact]
+		public void ExitClosesTheForm()
+		{
+			Form1 form = Ui.Start();
+			Ui.Menu(form, "menuItem2");
+			Assert.True(form.IsDisposed);
+			Assert.Empty(Application.OpenForms);
 		}
 
 		[Fact]
