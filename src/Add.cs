@@ -6,7 +6,8 @@ namespace EditLabels
 	/// <summary>
 	/// Asks the text, font size in points and angle of a label item. The angle is chosen in
 	/// degrees and stored as a count of quarter turns, "0" to "3", as DrawGrid reads it. OK copies
-	/// the inputs into labelString, sizeString and angle; Cancel leaves them as they were.
+	/// the inputs into labelString, sizeString and angle, unless the text holds a comma; Cancel
+	/// leaves them as they were.
 	/// </summary>
 	public class Add : System.Windows.Forms.Form
 	{
@@ -123,7 +124,6 @@ namespace EditLabels
 			// 
 			// button1
 			// 
-			this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.button1.Location = new System.Drawing.Point(16, 120);
 			this.button1.Name = "button1";
 			this.button1.Size = new System.Drawing.Size(80, 27);
@@ -167,9 +167,17 @@ namespace EditLabels
 
 		private void button1_Click(object sender, System.EventArgs e)
 		{
+			// A comma separates the fields of an item in label.txt, so the dialog stays open
+			// and OK's dialog result is set only below
+			if (this.textBox1.Text.IndexOf(',') > -1)
+			{
+				MessageBox.Show("The text cannot hold a comma.", "Label");
+				return;
+			}
 			this.labelString = this.textBox1.Text;
 			this.sizeString = Convert.ToInt32(this.numericUpDown1.Value).ToString();
 			this.angle = this.comboBox1.SelectedIndex.ToString();
+			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 		}
 	}
 }

@@ -6,8 +6,8 @@ namespace EditLabels
 	/// <summary>
 	/// Asks the data, type and angle of a barcode item. The types are the two that Form1 draws;
 	/// the angle is chosen in degrees and stored as a count of quarter turns, "0" to "3". OK
-	/// copies the inputs into labelString, sizeString (the type) and angle; Cancel leaves them as
-	/// they were.
+	/// copies the inputs into labelString, sizeString (the type) and angle, unless the data holds
+	/// a comma; Cancel leaves them as they were.
 	/// </summary>
 	public class AddBarcode : System.Windows.Forms.Form
 	{
@@ -125,7 +125,6 @@ namespace EditLabels
 			// 
 			// button1
 			// 
-			this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.button1.Location = new System.Drawing.Point(16, 120);
 			this.button1.Name = "button1";
 			this.button1.Size = new System.Drawing.Size(80, 27);
@@ -168,9 +167,17 @@ namespace EditLabels
 
 		private void button1_Click(object sender, System.EventArgs e)
 		{
+			// A comma separates the fields of an item in label.txt, so the dialog stays open
+			// and OK's dialog result is set only below
+			if (this.textBox1.Text.IndexOf(',') > -1)
+			{
+				MessageBox.Show("The text cannot hold a comma.", "Barcode");
+				return;
+			}
 			this.labelString = this.textBox1.Text;
 			this.sizeString = this.comboBox1.SelectedItem.ToString();
 			this.angle = this.comboBox2.SelectedIndex.ToString();
+			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 		}
 	}
 }

@@ -1180,10 +1180,11 @@ namespace EditLabels
 
 					//add temporary behind pic for holding purpose
 					int tempwidth, tempheight;
-					// Converts the image's pixel size to millimetres for the hit-test silhouette.
+					// The hit-test silhouette takes the size the image is drawn at, in millimetres.
 					// 96 pixels at 96 dpi gives 96 / 37.8 * 10 ≈ 25 mm.
-					tempwidth = Convert.ToInt32(((image1.Width/(DPIsetting/2.54))*10));
-					tempheight = Convert.ToInt32(((image1.Height/(DPIsetting/2.54))*10));
+					tempwidth = Convert.ToInt32(imageArea.Width);
+					tempheight = Convert.ToInt32(imageArea.Height);
+					image1.Dispose();
 					
 					//check highlight
 					if(addHighlight.Equals(line))
@@ -1214,6 +1215,7 @@ namespace EditLabels
 			
 			buffer.Dispose();
 			tempbuffer.Dispose();
+			previewbuffer.Dispose();
 			
 			// Draws the buffer to the panel or page at its physical size in millimetres
 			e.DrawImage(_backBuffer, new RectangleF(new PointF(0, 0), SizeInMillimetres(_backBuffer)));
@@ -1223,7 +1225,6 @@ namespace EditLabels
 			if(ShowPreview == true)
 			{
 				pictureBox2.Image = _previewBuffer;
-				previewbuffer.Dispose();
 			}
 		}
 
@@ -1249,6 +1250,7 @@ namespace EditLabels
 			// Settings live in a folder under the shared CommonApplicationData location, not next
 			// to the program.
 			this.pathToConfig = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData)+ Path.DirectorySeparatorChar+"VALNEVIK Label Printing"+Path.DirectorySeparatorChar;
+			TextReader tr = null;
 			
 			try
 			{
@@ -1265,7 +1267,7 @@ namespace EditLabels
 				}
 
 				// Open the file for reading
-				TextReader tr = new StreamReader(pathToConfig+"config.xml");
+				tr = new StreamReader(pathToConfig+"config.xml");
 
 				// Used for reading lines
 				String str = " ";
@@ -1457,6 +1459,8 @@ namespace EditLabels
 			}
 			catch (Exception e)
 			{
+				if (tr != null)
+					tr.Close();
 				// Display any errors
 				MessageBox.Show("Unable to load configuration. The following error occured: \n" + e.Message);
 				return 1;
@@ -1707,7 +1711,7 @@ namespace EditLabels
 						}
 					}
 
-					undoItems = labelItems;
+					undoItems = (System.Collections.ArrayList)labelItems.Clone();
 					menuItem20.Enabled = true;
 
 					// The edited item moves to the end of the list, so it is drawn last, on top of
@@ -1782,10 +1786,11 @@ namespace EditLabels
 								if(lineStrArray.Length == 4)
 								{
 									// A four-field item is a picture. Its file is opened to read
-									// the pixel size.
+									// the size it is drawn at, in millimetres.
 									Bitmap bitmpsize = new Bitmap(lineStrArray[3]);
-									lineX2 = lineX + Convert.ToInt32(((bitmpsize.Width)*(DPIsetting/2.54))/10)+10;
-									lineY2 = lineY + Convert.ToInt32(((bitmpsize.Height)*(DPIsetting/2.54))/10)+10;
+									lineX2 = lineX + Convert.ToInt32(SizeInMillimetres(bitmpsize).Width*(DPIsetting/2.54)/10)+10;
+									lineY2 = lineY + Convert.ToInt32(SizeInMillimetres(bitmpsize).Height*(DPIsetting/2.54)/10)+10;
+									bitmpsize.Dispose();
 								}
 								else if(lineStrArray.Length == 5)
 								{
@@ -1886,7 +1891,7 @@ namespace EditLabels
 							highlighted = lineStrArray[0] + "," + xclicked + "," + yclicked + "," + lineStrArray[3] + "," + lineStrArray[4] + "," + lineStrArray[5];
 						}
 									
-						undoItems = labelItems;
+						undoItems = (System.Collections.ArrayList)labelItems.Clone();
 						menuItem20.Enabled = true;
 						labelItems.Add(highlighted); //replaces with new addition
 						addHighlight = highlighted;
@@ -1922,7 +1927,7 @@ namespace EditLabels
 
 						if(itemToAdd < 4)
 						{
-							undoItems = labelItems;
+							undoItems = (System.Collections.ArrayList)labelItems.Clone();
 							menuItem20.Enabled = true;
 							labelItems.Add(highlighted);
 							addHighlight = highlighted;
@@ -1932,6 +1937,10 @@ namespace EditLabels
 						found = true;
 					}
 				
+					// A click on no item leaves nothing to drag
+					if(found == false)
+						highlighted = "";
+
 					// Redraw panel to reflect changes
 					panel1.Refresh();
 				}
@@ -1962,7 +1971,7 @@ namespace EditLabels
 			if (e.Button == MouseButtons.Left && highlighted.ToString().Length > 0)
 			{
 				// allow undo
-				undoItems = labelItems;
+				undoItems = (System.Collections.ArrayList)labelItems.Clone();
 				menuItem20.Enabled = true;
 				// Remove item that has been clicked on
 				// and add a new item with the new coordinates

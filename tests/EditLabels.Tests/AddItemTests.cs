@@ -44,11 +44,15 @@ namespace EditLabels.Tests
 		}
 
 		[Fact]
-		public void AddLabelDrawsTheTextAtTheClickSkipsEmptyTextAndADoubleClickEditsIt()
+		public void AddLabelRefusesACommaDrawsTheTextAtTheClickSkipsEmptyTextAndADoubleClickEditsIt()
 		{
 			Form1 form = Ui.Start();
+			string refused = null;
 			Ui.Answer<Add>(d =>
 			{
+				Ui.Find<TextBox>(d, "textBox1").Text = "Hello, you";
+				Ui.Answer<Form>(box => { refused = Ui.Message(box); box.Close(); });
+				Ui.Ok(d);
 				Ui.Find<TextBox>(d, "textBox1").Text = "Hello";
 				Ui.Find<NumericUpDown>(d, "numericUpDown1").Value = 20;
 				Ui.Find<ComboBox>(d, "comboBox1").SelectedIndex = 0;
@@ -57,6 +61,7 @@ namespace EditLabels.Tests
 			Ui.Toolbar(form, "Add Label");
 			Ui.Click(form, Ui.Px(form, 50), Ui.Px(form, 40));
 			Ui.Field<Panel>(form, "panel1").Refresh();
+			Assert.Equal("The text cannot hold a comma.", refused);
 			Assert.Equal(new object[] { "Label,50,40,Hello,20,0" }, Ui.Items(form));
 			Assert.True(Ui.DarkPixels(Ui.BackBuffer(form), new Rectangle(Ui.Px(form, 50), Ui.Px(form, 40), Ui.Px(form, 20), Ui.Px(form, 8))) > 20);
 
@@ -82,7 +87,7 @@ namespace EditLabels.Tests
 		}
 
 		[Fact]
-		public void AddPicturePlacesItAtTheClickAtItsPhysicalSizeAndACancelPlacesNothing()
+		public void AddPicturePlacesItAtTheClickAtItsPhysicalSizeWhereAClickFindsItAndACancelPlacesNothing()
 		{
 			// 96 x 48 pixels at 192 dpi: 12.7 x 6.35 mm.
 			string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "picture192.png");
@@ -100,9 +105,15 @@ namespace EditLabels.Tests
 			});
 			Ui.Toolbar(form, "Add Picture");
 			Ui.Click(form, Ui.Px(form, 20), Ui.Px(form, 60));
+			// A double click on the picture adds no copy of it, and a click 25 pixels right of it
+			// places the pending rectangle.
+			Ui.DoubleClick(form, Ui.Px(form, 22), Ui.Px(form, 62));
+			Ui.Answer<AddRect>(Ui.Ok);
+			Ui.Toolbar(form, "Add Rectangle");
+			Ui.Click(form, Ui.Px(form, 20 + 12.7) + 25, Ui.Px(form, 62));
 			form.Close();
 
-			Assert.Equal(new object[] { "Image,20,60," + path }, Ui.Items(form));
+			Assert.Equal(new object[] { "Image,20,60," + path, "Rectangle,39,62,20,10" }, Ui.Items(form));
 			Bitmap drawn = Ui.BackBuffer(form);
 			Rectangle picture = new Rectangle(Ui.Px(form, 20), Ui.Px(form, 60), Ui.Px(form, 12.7), Ui.Px(form, 6.35));
 			Assert.Equal(picture.Width * picture.Height, Ui.DarkPixels(drawn, picture), 2.0 * (picture.Width + picture.Height));

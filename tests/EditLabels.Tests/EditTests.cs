@@ -17,6 +17,9 @@ namespace EditLabels.Tests
 			Assert.Equal("Rectangle,50,50,30,5", Ui.Field(form, "highlighted"));
 
 			Ui.Drag(form, Ui.Px(form, 120), Ui.Px(form, 150));
+			// A press on no item then drags nothing.
+			Ui.Click(form, Ui.Px(form, 20), Ui.Px(form, 20));
+			Ui.Drag(form, Ui.Px(form, 30), Ui.Px(form, 30));
 			form.Close();
 			Assert.Equal(new object[] { "Rectangle,120,150,30,5" }, Ui.Items(form));
 		}

@@ -111,7 +111,8 @@ namespace EditLabels.Tests
 		}
 
 		/// <summary>
-		/// When a visible form of type T opens, hands it to answer, which fills and closes it.
+		/// When a visible form of type T opens, hands the topmost one to answer, which fills and
+		/// closes it.
 		/// </summary>
 		public static void Answer<T>(Action<T> answer) where T : Form
 		{
@@ -119,13 +120,15 @@ namespace EditLabels.Tests
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
+				Form top = null;
 				foreach (Form open in Application.OpenForms)
 					if (open is T && open.Modal)
-					{
-						timer.Dispose();
-						answer((T)open);
-						return;
-					}
+						top = open;
+				if (top != null)
+				{
+					timer.Dispose();
+					answer((T)top);
+				}
 			};
 			timer.Start();
 		}
