@@ -947,7 +947,7 @@ namespace EditLabels
 		/// preview without grid or highlight. The result is drawn onto the Graphics passed in,
 		/// which may be the panel or a printer page.
 		/// </summary>
-		public void DrawGrid(System.Drawing.Graphics e)
+		public void DrawGrid(System.Drawing.Graphics g)
 		{
 			// Show/hide realtime preview
 			bool ShowPreview = menuItem18.Checked;
@@ -963,7 +963,7 @@ namespace EditLabels
 			if (_previewBuffer == null || _previewBuffer.Size != panel1.Size) _previewBuffer = new Bitmap(panel1.Width, panel1.Height);
 
 			// One physical unit is a millimetre in this example
-			e.PageUnit = GraphicsUnit.Millimeter;
+			g.PageUnit = GraphicsUnit.Millimeter;
 
 			// Create a graphics based on that buffer
 			Graphics buffer = Graphics.FromImage(_backBuffer);
@@ -1002,14 +1002,12 @@ namespace EditLabels
 				// pixels.
 				Interval = System.Convert.ToSingle(buffer.DpiX/2.54/2);
 
-				// CurrentY runs across the panel width and is passed as the x coordinate; CurrentX
-				// runs down the height.
-				for (CurrentY = 2; CurrentY <= panel1.Size.Width; CurrentY = CurrentY + Interval)
-					for (CurrentX = 2; CurrentX < panel1.Size.Height; CurrentX = CurrentX + Interval)
+				for (CurrentX = 2; CurrentX <= panel1.Size.Width; CurrentX = CurrentX + Interval)
+					for (CurrentY = 2; CurrentY < panel1.Size.Height; CurrentY = CurrentY + Interval)
 					{
 						// First one is the 'real' drawing so uses the real characteristcs of the panel
 						buffer.PageUnit = GraphicsUnit.Pixel;
-						buffer.DrawEllipse(GreyPen, CurrentY, CurrentX, 1, 1);
+						buffer.DrawEllipse(GreyPen, CurrentX, CurrentY, 1, 1);
 					}
 
 				// Set the graphic back to mm inits in the 'real' grid
@@ -1218,7 +1216,7 @@ namespace EditLabels
 			previewbuffer.Dispose();
 			
 			// Draws the buffer to the panel or page at its physical size in millimetres
-			e.DrawImage(_backBuffer, new RectangleF(new PointF(0, 0), SizeInMillimetres(_backBuffer)));
+			g.DrawImage(_backBuffer, new RectangleF(new PointF(0, 0), SizeInMillimetres(_backBuffer)));
 			// Also set as the panel background, so the panel shows the last render between paints.
 			panel1.BackgroundImage = _backBuffer;
 			
