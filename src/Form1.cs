@@ -31,7 +31,7 @@ namespace EditLabels
 		private System.ComponentModel.IContainer components;
 
 		/// <summary>
-		/// Indexed by character code, so only codes below 100 fit. Only the entries set in MD_BC39
+		/// Indexed by character code, so only codes below 100 fit. Only the entries set in FillBC39
 		/// are non-null. Each entry has nine characters, '1' for a wide element and '0' for a
 		/// narrow one.
 		/// </summary>
@@ -572,7 +572,7 @@ namespace EditLabels
 		/// Fills the Code 39 pattern table. It must run before DrawCode39Barcode, or every lookup
 		/// returns null.
 		/// </summary>
-		void MD_BC39()
+		void FillBC39()
 		{
 			BC39[32] = "011000100";
 			BC39[36] = "010101000";
@@ -650,12 +650,11 @@ namespace EditLabels
 				}
 
 				//define the str bar modules
-				float narbar = 1;
 				// Relative element widths: narrow bar 20, wide bar 55, inter-character gap 35. One
 				// character is 6*20 + 3*55 + 35 = 320 units.
-				float narbarmul = 20;
-				float widbar = 55;
-				float narbarm = 35;
+				float narrowbarunits = 20;
+				float widebarunits = 55;
+				float narrowspaceunits = 35;
 
 				float barcodewidth = width;
 
@@ -666,30 +665,30 @@ namespace EditLabels
 				string StartBar = "White";
 
 				// calculate narrow and wide bar widths
-				float barcodelength = (stringTexttemp.Length) * ((6*narbarmul) + (3*widbar) + (narbarm));
+				float barcodelength = (stringTexttemp.Length) * ((6*narrowbarunits) + (3*widebarunits) + (narrowspaceunits));
 				// Scales the units to the requested width. For "AB", which becomes "*AB*", the
 				// length is 4*320 = 1280. With width 640 the multiplier is 0.5, so narrow is 10,
 				// wide is 27.5 and the gap is 17.5.
 				float multiplier = barcodewidth / barcodelength;
 
-				float narrowbarwidth = 20 * multiplier;
-				float widebarwidth = 55 * multiplier;
-				float narrowspacewidth = 35 * multiplier;
+				float narrowbarwidth = narrowbarunits * multiplier;
+				float widebarwidth = widebarunits * multiplier;
+				float narrowspacewidth = narrowspaceunits * multiplier;
 
 				// draw barcode
 				for(int textcharnum = 1; textcharnum <= (stringTexttemp.Length); textcharnum++)
 				{
 					// Strings.Mid and Strings.Asc are 1-based, which is why the loop runs from 1
 					// to Length.
-					string BarCodeStipes = BC39[Strings.Asc(Strings.Mid(stringTexttemp, textcharnum, 1))];
-					System.Diagnostics.Trace.WriteLine("Stipes = " + BarCodeStipes);
+					string BarCodeStripes = BC39[Strings.Asc(Strings.Mid(stringTexttemp, textcharnum, 1))];
+					System.Diagnostics.Trace.WriteLine("Stripes = " + BarCodeStripes);
 
 					// Nine elements per character. StartBar starts as "White" and is flipped
 					// before each element, so the first element of every character is black.
 					for(int barnum = 1; barnum < 10; barnum++)
 					{
 						// get the nth char for narrow or wide
-						string BarWidth = Strings.Mid(BarCodeStipes, barnum, 1);
+						string BarWidth = Strings.Mid(BarCodeStripes, barnum, 1);
 
 						// change the bar from white to black or from black to white
 						if(StartBar == "White") 
@@ -1557,7 +1556,7 @@ namespace EditLabels
 			LoadConfig();
 			LoadLabelFormat();
 			// Fills the Code 39 table that DrawGrid needs for "Code 39" barcode items.
-			MD_BC39();
+			FillBC39();
 		}
 
 		private void EscPos()
