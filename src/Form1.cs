@@ -797,14 +797,13 @@ namespace EditLabels
 
 			int Barcodeheight = height;
 
-			// Symbol values as text, in the same order as SymbolCharacters and SymbolValues. The
-			// Replace calls below strip commas from entries that have them before they are parsed.
-			string[] SymbolCharacter = {"0","1","2","3","4",
+			// Symbol values as text, in the same order as SymbolCharacters and SymbolPatterns.
+			string[] SymbolValues = {"0","1","2","3","4",
 										   "5","6","7","8","9",
 										   "10","11","12","13","14",
-										   "15","16,","17","18","19",
+										   "15","16","17","18","19",
 										   "20","21","22","23","24",
-										   "25","26","27","28","29,",
+										   "25","26","27","28","29",
 										   "30","31","32","33","34",
 										   "35","36","37","38","39",
 										   "40","41","42","43","44",
@@ -838,7 +837,7 @@ namespace EditLabels
 
 			// Each digit is a bar or space width in modules. They are read as alternating black
 			// and white, starting with black.
-			string[] SymbolValues = {"212222", "222122", "222221", "121223", "121322",
+			string[] SymbolPatterns = {"212222", "222122", "222221", "121223", "121322",
 										 "131222", "122213", "122312", "132212", "221213",
 										 "221312", "231212", "112232", "122132", "122231",
 										 "113222", "123122", "123221", "223211", "221132",
@@ -878,33 +877,30 @@ namespace EditLabels
 				//find the value index in the array
 				int charindex = 0;
 
-				// Linear search. If there is no match, charindex ends at SymbolCharacters.Length,
-				// which is 107.
+				// Linear search. If there is no match, charindex ends at SymbolCharacters.Length.
 				while((charindex < SymbolCharacters.Length) && (character != SymbolCharacters[charindex]))
 					charindex = charindex + 1;
 
 				// An unmatched character falls back to entry 0 for both its pattern and its
 				// checksum value.
-				if(charindex < 107)
+				if(charindex < SymbolCharacters.Length)
 				{
-					SymbolCharacter[charindex] = SymbolCharacter[charindex].Replace(",", "");
-					string128 = string128 + SymbolValues[charindex];
-					totalchecksum = totalchecksum + (System.Convert.ToInt64(SymbolCharacter[charindex])*textcharnum);
+					string128 = string128 + SymbolPatterns[charindex];
+					totalchecksum = totalchecksum + (System.Convert.ToInt64(SymbolValues[charindex])*textcharnum);
 				}
 				else
 				{
-					SymbolCharacter[0] = SymbolCharacter[0].Replace(",", "");
-					string128 = string128 + SymbolValues[0];
-					totalchecksum = totalchecksum + (System.Convert.ToInt64(SymbolCharacter[0])*textcharnum);
+					string128 = string128 + SymbolPatterns[0];
+					totalchecksum = totalchecksum + (System.Convert.ToInt64(SymbolValues[0])*textcharnum);
 				}
 			}
 
 			// This is totalchecksum mod 103. For "A", whose index is 33: 104 + 33*1 = 137, and 137
-			// mod 103 = 34, so SymbolValues[34] is appended.
+			// mod 103 = 34, so SymbolPatterns[34] is appended.
 			checkcode = totalchecksum - ((totalchecksum / 103)*103);
 
 			// add checkcode
-			string128 = string128 + SymbolValues[checkcode] + stopstring;
+			string128 = string128 + SymbolPatterns[checkcode] + stopstring;
 
 			// draw barcode
 			string StartBar = "Black";
