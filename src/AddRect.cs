@@ -4,14 +4,14 @@ using System.Windows.Forms;
 namespace EditLabels
 {
 	/// <summary>
-	/// Asks the size of a rectangle item in whole millimetres. rectHeight carries the width and
-	/// rectWidth the height, the order in which Form1 writes them into "Rectangle,x,y,w,h".
-	/// OK copies the inputs into the two fields; Cancel leaves them as they were.
+	/// Asks the size of a rectangle item in whole millimetres, as Form1 writes it into
+	/// "Rectangle,x,y,w,h". OK copies the inputs into the two fields; Cancel leaves them as they
+	/// were.
 	/// </summary>
 	public class AddRect : System.Windows.Forms.Form
 	{
-		public string rectHeight;
 		public string rectWidth;
+		public string rectHeight;
 
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
@@ -31,8 +31,8 @@ namespace EditLabels
 		public AddRect(string width, string height)
 		{
 			InitializeComponent();
-			this.rectHeight = width;
-			this.rectWidth = height;
+			this.rectWidth = width;
+			this.rectHeight = height;
 			this.numericUpDown1.Value = Convert.ToDecimal(width);
 			this.numericUpDown2.Value = Convert.ToDecimal(height);
 		}
@@ -141,8 +141,8 @@ namespace EditLabels
 
 		private void button1_Click(object sender, System.EventArgs e)
 		{
-			this.rectHeight = Convert.ToInt32(this.numericUpDown1.Value).ToString();
-			this.rectWidth = Convert.ToInt32(this.numericUpDown2.Value).ToString();
+			this.rectWidth = Convert.ToInt32(this.numericUpDown1.Value).ToString();
+			this.rectHeight = Convert.ToInt32(this.numericUpDown2.Value).ToString();
 		}
 	}
 }

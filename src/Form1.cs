@@ -1662,7 +1662,7 @@ namespace EditLabels
 										rectangleDialog.ShowDialog();
 						
 
-										highlighted = lineStrArray[0] + "," + lineStrArray[1] + "," + lineStrArray[2] + "," + rectangleDialog.rectHeight.ToString() + "," + rectangleDialog.rectWidth.ToString();
+										highlighted = lineStrArray[0] + "," + lineStrArray[1] + "," + lineStrArray[2] + "," + rectangleDialog.rectWidth + "," + rectangleDialog.rectHeight;
 									}
 
 									//
@@ -2095,8 +2095,8 @@ namespace EditLabels
 			found = false;
 			AddRect rectangleDialog = new AddRect();
 			rectangleDialog.ShowDialog();
-			labelString = rectangleDialog.rectHeight;
-			sizeString = rectangleDialog.rectWidth;
+			labelString = rectangleDialog.rectWidth;
+			sizeString = rectangleDialog.rectHeight;
 			itemToAdd = 0;
 		}
 
@@ -2350,8 +2350,8 @@ namespace EditLabels
 				found = false;
 				AddRect rectangleDialog = new AddRect();
 				rectangleDialog.ShowDialog();
-				labelString = rectangleDialog.rectHeight;
-				sizeString = rectangleDialog.rectWidth;
+				labelString = rectangleDialog.rectWidth;
+				sizeString = rectangleDialog.rectHeight;
 				itemToAdd = 0;
 			}
 			else if(e.Button.Text == "Add Barcode")
