@@ -385,7 +385,7 @@ namespace EditLabels
 			this.rulerControl1.MouseTrackingOn = true;
 			this.rulerControl1.Name = "rulerControl1";
 			this.rulerControl1.Orientation = Lyquidity.UtilityLibrary.Controls.enumOrientation.Horizontal;
-			this.rulerControl1.RulerAlignment = Lyquidity.UtilityLibrary.Controls.enumRulerAlignment.Int32edBottom;
+			this.rulerControl1.RulerAlignment = Lyquidity.UtilityLibrary.Controls.enumRulerAlignment.BottomOrRight;
 			this.rulerControl1.ScaleMode = Lyquidity.UtilityLibrary.Controls.enumScaleMode.Inches;
 			this.rulerControl1.Size = new System.Drawing.Size(400, 24);
 			this.rulerControl1.StartValue = 0;
@@ -406,7 +406,7 @@ namespace EditLabels
 			this.rulerControl2.Name = "rulerControl2";
 			this.rulerControl2.Orientation = Lyquidity.UtilityLibrary.Controls.enumOrientation.Vertical;
 			this.rulerControl2.RightToLeft = System.Windows.Forms.RightToLeft.No;
-			this.rulerControl2.RulerAlignment = Lyquidity.UtilityLibrary.Controls.enumRulerAlignment.Int32edBottom;
+			this.rulerControl2.RulerAlignment = Lyquidity.UtilityLibrary.Controls.enumRulerAlignment.BottomOrRight;
 			this.rulerControl2.ScaleMode = Lyquidity.UtilityLibrary.Controls.enumScaleMode.Inches;
 			this.rulerControl2.Size = new System.Drawing.Size(24, 319);
 			this.rulerControl2.StartValue = 0;

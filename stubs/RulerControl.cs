@@ -8,7 +8,7 @@ namespace Lyquidity.UtilityLibrary.Controls
 {
 	public enum enumOrientation { Horizontal, Vertical }
 
-	public enum enumRulerAlignment { Int32edBottom }
+	public enum enumRulerAlignment { BottomOrRight }
 
 	public enum enumScaleMode { Inches }
 
@@ -29,7 +29,7 @@ namespace Lyquidity.UtilityLibrary.Controls
 		private int middleMarkFactor = 3;
 		private bool mouseTrackingOn = false;
 		private enumOrientation orientation = enumOrientation.Horizontal;
-		private enumRulerAlignment rulerAlignment = enumRulerAlignment.Int32edBottom;
+		private enumRulerAlignment rulerAlignment = enumRulerAlignment.BottomOrRight;
 		private enumScaleMode scaleMode = enumScaleMode.Inches;
 		private double startValue = 0;
 		private bool verticalNumbers = false;
