@@ -656,8 +656,6 @@ namespace EditLabels
 				float widebarunits = 55;
 				float narrowspaceunits = 35;
 
-				float barcodewidth = width;
-
 				// start and stop barcode string 
 				string stringTexttemp = "*" + stringText + "*";
 				// define the start with white space to be black bar or draw barcode.
@@ -669,7 +667,7 @@ namespace EditLabels
 				// Scales the units to the requested width. For "AB", which becomes "*AB*", the
 				// length is 4*320 = 1280. With width 640 the multiplier is 0.5, so narrow is 10,
 				// wide is 27.5 and the gap is 17.5.
-				float multiplier = barcodewidth / barcodelength;
+				float multiplier = width / barcodelength;
 
 				float narrowbarwidth = narrowbarunits * multiplier;
 				float widebarwidth = widebarunits * multiplier;
@@ -1186,8 +1184,8 @@ namespace EditLabels
 						buffer.DrawRectangle(BluePen,
 							Convert.ToInt32(lineDetails[1]) - 3,
 							Convert.ToInt32(lineDetails[2]) - 3,
-							Convert.ToInt32(tempwidth) + 6 ,
-							Convert.ToInt32(tempheight) + 6);
+							tempwidth + 6 ,
+							tempheight + 6);
 					}
 
 					tempbuffer.FillRectangle(BlackBrush,
@@ -1280,9 +1278,9 @@ namespace EditLabels
 						}
 						else if(str.IndexOf("printerName") > -1)
 						{
-							string printerNamex = str.Replace("<printerName>","").Trim();
-							printerNamex = printerNamex.Replace("</printerName>", "");
-							printDocument1.PrinterSettings.PrinterName = printerNamex.Trim();
+							string printerName = str.Replace("<printerName>","").Trim();
+							printerName = printerName.Replace("</printerName>", "");
+							printDocument1.PrinterSettings.PrinterName = printerName.Trim();
 						}
 						else if(str.IndexOf("paperSize") > -1)
 						{
@@ -1346,10 +1344,10 @@ namespace EditLabels
 								panel2.Width = panel1.Width + 80;
 
 							//display the realtime preview proportionate to the panel1
-							decimal trimLabelWData = ((decimal)RoundedYdim)/(decimal.Divide(210,150));
+							decimal previewHeight = RoundedYdim/(decimal.Divide(210,150));
 							// The preview height is the label height in mm divided by 1.4
 							// (210/150), and the width is fixed at 150. 102 mm gives 73 pixels.
-							pictureBox2.Size = new Size(150, Convert.ToInt32(trimLabelWData));
+							pictureBox2.Size = new Size(150, Convert.ToInt32(previewHeight));
 
 								
 
@@ -1576,9 +1574,7 @@ namespace EditLabels
 			{
 				// Two clicks edit the item under the cursor. Anything else selects, moves or
 				// places an item.
-				int clickCounter = e.Clicks;
-
-				if(clickCounter.Equals(2) && colorIsNotWhite(e.X, e.Y)==true)
+				if(e.Clicks == 2 && colorIsNotWhite(e.X, e.Y)==true)
 				{
 					//
 					// Edit item that's been double clicked on
@@ -2009,7 +2005,6 @@ namespace EditLabels
 			if (textBox1.Text.Length > 0)
 				try
 				{
-					// Found in getDPI
 					int.Parse(textBox1.Text, System.Globalization.NumberStyles.Integer);
 			
 					// Create a bitmap in memory and get a graph from it
@@ -2045,7 +2040,6 @@ namespace EditLabels
 			if (textBox2.TextLength > 0)
 				try
 				{
-					// Found in getDPI
 					int.Parse(textBox2.Text, System.Globalization.NumberStyles.Integer);
 			
 					// Create a bitmap in memory and get a graph from it
@@ -2241,9 +2235,6 @@ namespace EditLabels
 		/// </summary>
 		private void printDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
-			// Get the printer resolution - should it be needed
-			int printerResolution = e.PageSettings.PrinterResolution.X;
-			
 			// Call the draw grid with a graphics with the printer characteristcs
 			DrawGrid(e.Graphics);
 		}
