@@ -6,13 +6,13 @@ namespace EditLabels
 	/// <summary>
 	/// Asks the data, type and angle of a barcode item. The types are the two that Form1 draws;
 	/// the angle is chosen in degrees and stored as a count of quarter turns, "0" to "3". OK
-	/// copies the inputs into labelString, sizeString (the type) and angle, unless the data holds
+	/// copies the inputs into labelString, barcodeType and angle, unless the data holds
 	/// a comma; Cancel leaves them as they were.
 	/// </summary>
 	public class AddBarcode : System.Windows.Forms.Form
 	{
 		public string labelString;
-		public string sizeString;
+		public string barcodeType;
 		public string angle;
 
 		private System.Windows.Forms.Label label1;
@@ -36,7 +36,7 @@ namespace EditLabels
 		{
 			InitializeComponent();
 			this.labelString = data;
-			this.sizeString = type;
+			this.barcodeType = type;
 			this.angle = angle;
 			this.textBox1.Text = data;
 			this.comboBox1.SelectedItem = type;
@@ -175,7 +175,7 @@ namespace EditLabels
 				return;
 			}
 			this.labelString = this.textBox1.Text;
-			this.sizeString = this.comboBox1.SelectedItem.ToString();
+			this.barcodeType = this.comboBox1.SelectedItem.ToString();
 			this.angle = this.comboBox2.SelectedIndex.ToString();
 			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 		}

@@ -1687,7 +1687,7 @@ namespace EditLabels
 											addBarcodeDialog.ShowDialog();
 						
 											labelString = addBarcodeDialog.labelString;
-											sizeString = addBarcodeDialog.sizeString.Trim();
+											sizeString = addBarcodeDialog.barcodeType.Trim();
 											angle = addBarcodeDialog.angle;
 					
 											highlighted = lineStrArray[0] + "," + lineStrArray[1] + "," + lineStrArray[2] + "," + labelString + "," + sizeString + "," + angle;
@@ -2111,7 +2111,7 @@ namespace EditLabels
 			AddBarcode barcodeDialog = new AddBarcode();
 			barcodeDialog.ShowDialog();
 			labelString = barcodeDialog.labelString;
-			sizeString = barcodeDialog.sizeString.Trim();
+			sizeString = barcodeDialog.barcodeType.Trim();
 			angle = barcodeDialog.angle;
 			itemToAdd = 2;
 		}
@@ -2354,7 +2354,7 @@ namespace EditLabels
 				AddBarcode barcodeDialog = new AddBarcode();
 				barcodeDialog.ShowDialog();
 				labelString = barcodeDialog.labelString;
-				sizeString = barcodeDialog.sizeString.Trim();
+				sizeString = barcodeDialog.barcodeType.Trim();
 				angle = barcodeDialog.angle;
 				itemToAdd = 2;
 			}
