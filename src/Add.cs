@@ -5,7 +5,7 @@ namespace EditLabels
 {
 	/// <summary>
 	/// Asks the text, font size in points and angle of a label item. The angle is chosen in
-	/// degrees and stored as a count of quarter turns, "0" to "3", as DrawGrid reads it. OK copies
+	/// degrees and stored as a count of quarter turns, "0" to "3", as DrawLabel reads it. OK copies
 	/// the inputs into labelString, sizeString and angle, unless the text holds a comma; Cancel
 	/// leaves them as they were.
 	/// </summary>

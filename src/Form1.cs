@@ -115,7 +115,7 @@ namespace EditLabels
 		private System.Windows.Forms.TextBox textBox2;
 		
 		/// <summary>
-		/// Set to the item to draw in blue. DrawGrid resets it to ",,," after each paint, so a
+		/// Set to the item to draw in blue. DrawLabel resets it to ",,," after each paint, so a
 		/// highlight lasts for one paint only.
 		/// </summary>
 		object addHighlight = new System.Object();
@@ -940,7 +940,7 @@ namespace EditLabels
 		/// preview without grid or highlight. The result is drawn onto the Graphics passed in,
 		/// which may be the panel or a printer page.
 		/// </summary>
-		public void DrawGrid(System.Drawing.Graphics g)
+		public void DrawLabel(System.Drawing.Graphics g)
 		{
 			// Show/hide realtime preview
 			bool ShowPreview = menuItem18.Checked;
@@ -1549,7 +1549,7 @@ namespace EditLabels
 			// LoadConfig sets pathToConfig, which LoadLabelFormat needs, so this order must stay.
 			LoadConfig();
 			LoadLabelFormat();
-			// Fills the Code 39 table that DrawGrid needs for "Code 39" barcode items.
+			// Fills the Code 39 table that DrawLabel needs for "Code 39" barcode items.
 			FillBC39();
 		}
 
@@ -1565,7 +1565,7 @@ namespace EditLabels
 
 		private void panel1_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			DrawGrid(e.Graphics);
+			DrawLabel(e.Graphics);
 		}
 
 		private void panel1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -2198,7 +2198,7 @@ namespace EditLabels
 		private void Form1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			// Removes the item that was highlighted in the last paint. Refresh then clears the
-			// handle again through DrawGrid.
+			// handle again through DrawLabel.
 			if(e.KeyCode.ToString() == "Delete")
 			{
 				//delete highlighted item
@@ -2230,13 +2230,13 @@ namespace EditLabels
 		}
 
 		/// <summary>
-		/// Printing reuses DrawGrid. The on-screen buffers are redrawn and the back buffer image is
+		/// Printing reuses DrawLabel. The on-screen buffers are redrawn and the back buffer image is
 		/// drawn to the printer Graphics.
 		/// </summary>
 		private void printDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
 			// Call the draw grid with a graphics with the printer characteristcs
-			DrawGrid(e.Graphics);
+			DrawLabel(e.Graphics);
 		}
 
 		private void menuItem13_Click(object sender, System.EventArgs e)
