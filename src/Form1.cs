@@ -2278,7 +2278,10 @@ namespace EditLabels
 			// after the dialog closes.
 			rulerControl1.MouseTrackingOn = false;
 			rulerControl2.MouseTrackingOn = false;
+			// Mono's preview leaves its own controller on the document; give the printer's back.
+			PrintController printController = printDocument1.PrintController;
 			printPreviewDialog1.ShowDialog();
+			printDocument1.PrintController = printController;
 			rulerControl1.MouseTrackingOn = true;
 			rulerControl2.MouseTrackingOn = true;
 	

@@ -15,7 +15,6 @@ namespace EditLabels.Tests
 		[Fact]
 		public void PrintSendsThePageToThePrinterAtItsSizeWithoutGridDots()
 		{
-			string printed = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
 			DateTime before = DateTime.Now.AddSeconds(-1);
 			Form1 form = Ui.Start("Rectangle,10,10,30,5");
 			Ui.Toolbar(form, "Print");
@@ -24,12 +23,7 @@ namespace EditLabels.Tests
 			Assert.True(grid);
 			Assert.Empty(Ui.Unexpected);
 
-			string pdf = null;
-			for (int i = 0; i < 300 && pdf == null; i++, Thread.Sleep(100))
-				if (Directory.Exists(printed))
-					foreach (string file in Directory.GetFiles(printed, "*.pdf"))
-						if (File.GetLastWriteTime(file) > before && new FileInfo(file).Length > 0)
-							pdf = file;
+			string pdf = NewPdf(before);
 			Assert.NotNull(pdf);
 			Thread.Sleep(500);
 			string png = Path.Combine(Path.GetTempPath(), "EditLabelsPage");
@@ -60,10 +54,25 @@ namespace EditLabels.Tests
 			});
 			Ui.Toolbar(form, "Preview");
 			bool grid = Ui.Field<MenuItem>(form, "menuItem4").Checked;
-			form.Close();
 			Assert.Equal(1, pages);
+			// After the preview, Print still reaches the printer.
+			DateTime before = DateTime.Now.AddSeconds(-1);
+			Ui.Toolbar(form, "Print");
+			form.Close();
 			Assert.True(grid);
 			Assert.Empty(Ui.Unexpected);
+			Assert.NotNull(NewPdf(before));
+		}
+
+		static string NewPdf(DateTime after)
+		{
+			string printed = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+			for (int i = 0; i < 300; i++, Thread.Sleep(100))
+				if (Directory.Exists(printed))
+					foreach (string file in Directory.GetFiles(printed, "*.pdf"))
+						if (File.GetLastWriteTime(file) > after && new FileInfo(file).Length > 0)
+							return file;
+			return null;
 		}
 	}
 }
